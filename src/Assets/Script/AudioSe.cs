@@ -49,6 +49,8 @@ public class AudioSe : MonoBehaviour {
 		//
 	};
 	//==========================
+
+	public enum SeName{ Se_CursorMove = 4, Se_PullLine = 13, Se_Shot = 18, };
 	
 	// Use this for initialization
 	public void Awake () {

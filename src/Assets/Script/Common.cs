@@ -12,6 +12,9 @@ public class Common : MonoBehaviour {
 	public float[] delta_buf_x = new float[3];
 	public float[] delta_buf_y = new float[3];
 
+	public enum BGM { TITLE = 3, };
+	public enum SE { TOUCH_SYS_03 = 5, };
+
 	//========================
 	// common
 	//========================
@@ -119,7 +122,7 @@ public class Common : MonoBehaviour {
 	//============================
 	// printf
 	//============================
-	public void  Printf(float x, float y , string msg, string obj_name ,float size)
+	public void  Printf(float x, float y , string msg, string obj_name ,float size = 1.0f)
 	{
 		ui_maker.MakeText(msg,obj_name + "_text",size ,x,y , 0.01f , false );		
 
