@@ -41,6 +41,31 @@ public class Play : IDisposable
 		Wait(90);
 	}
 
+	// the number of orbs hanging in column c
+	protected static int Height(int c)
+	{
+		int r = 0;
+		while (r < 13 && Script<hkFieldMan>().ball_type[r, c] != 0) r++;
+		return r;
+	}
+
+	// hold the colour of the lowest orb of the player's column and shoot it: a chain, a score
+	protected static void ShootMatching()
+	{
+		int c = Script<hkPlayer>().currentLine + 1;
+		Script<GameInfo>().PlayerColorSet(Script<hkFieldMan>().ball_color[Height(c) - 1, c]);
+		Flick("up");
+		Wait(60);
+	}
+
+	// an orb in the bottom row and the descent due now: the game ends, its menus come in
+	protected static void GameOver()
+	{
+		Script<hkFieldMan>().ball_type[12, 1] = 1;
+		Script<GameInfo>().FieldDownCountSet(1);
+		Wait(70);
+	}
+
 	protected static void Wait(int frames) { DelboPlayer.Wait(frames); }
 	protected static void Tap(string name) { Assert.True(DelboPlayer.Tap(name), name + " is not there"); }
 	protected static void Flick(string dir) { DelboPlayer.Flick(dir); }

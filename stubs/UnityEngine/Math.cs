@@ -49,6 +49,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		// one frame at 60 frames a second
-		public static float deltaTime = 1f / 60f;
+		public static float deltaTime { get { return 1f / 60f; } }
 	}
 }

@@ -12,28 +12,24 @@ namespace UnityEngine
 	{
 		// a plain text file of key=value lines, so that saved data is there at the next launch
 		public static string path = "PlayerPrefs.txt";
-		static Dictionary<string, int> values;
-		static string loaded_path;
 
+		// read from the file each time, as a new launch would find it
 		static Dictionary<string, int> Values()
 		{
-			if (values == null || loaded_path != path) {
-				values = new Dictionary<string, int>();
-				loaded_path = path;
-				if (File.Exists(path)) {
-					foreach (string line in File.ReadAllLines(path)) {
-						int eq = line.IndexOf('=');
-						if (eq > 0) values[line.Substring(0, eq)] = int.Parse(line.Substring(eq + 1), CultureInfo.InvariantCulture);
-					}
+			Dictionary<string, int> values = new Dictionary<string, int>();
+			if (File.Exists(path)) {
+				foreach (string line in File.ReadAllLines(path)) {
+					int eq = line.IndexOf('=');
+					if (eq > 0) values[line.Substring(0, eq)] = int.Parse(line.Substring(eq + 1), CultureInfo.InvariantCulture);
 				}
 			}
 			return values;
 		}
 
-		static void Save()
+		static void Save(Dictionary<string, int> values)
 		{
 			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, int> kv in Values()) lines.Add(kv.Key + "=" + kv.Value.ToString(CultureInfo.InvariantCulture));
+			foreach (KeyValuePair<string, int> kv in values) lines.Add(kv.Key + "=" + kv.Value.ToString(CultureInfo.InvariantCulture));
 			File.WriteAllLines(path, lines);
 		}
 
@@ -45,14 +41,14 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			Values()[key] = value;
-			Save();
+			Dictionary<string, int> values = Values();
+			values[key] = value;
+			Save(values);
 		}
 
 		public static void DeleteAll()
 		{
-			Values().Clear();
-			Save();
+			Save(new Dictionary<string, int>());
 		}
 	}
 
