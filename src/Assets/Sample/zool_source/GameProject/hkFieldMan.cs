@@ -129,6 +129,20 @@ private void BallDraw()
 }
 
 //---------------------------------------------------------------
+//	プレハブからカメラの下にオブジェクトを作る 
+//---------------------------------------------------------------
+
+private GameObject UiObjMake(string prefab, string name, Vector3 pos, float alpha)
+{
+	GameObject obj = (GameObject)Instantiate(Resources.Load("Prefabs/" + prefab));
+	obj.name = name;
+	obj.transform.parent = uiCamera.transform;
+	obj.transform.localPosition = pos;
+	obj.transform.GetComponent<Renderer>().material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, alpha));
+	return obj;
+}
+
+//---------------------------------------------------------------
 //	初期化系の処理 
 //---------------------------------------------------------------
 
@@ -151,17 +165,8 @@ public void	awake()
 			// SYSkillerBom.KillerBomFlgOn と同じ位置
 			Vector3 pos = new Vector3((c - 5.5f) * 0.00354f, (9 - r) * 0.00354f, 0.1f);
 
-			obj_ball[r,c] = (GameObject)Instantiate(Resources.Load("Prefabs/Ui_Ball"));
-			obj_ball[r,c].name = "Ui_FieldBall_" + r + "_" + c;
-			obj_ball[r,c].transform.parent = uiCamera.transform;
-			obj_ball[r,c].transform.localPosition = pos;
-			obj_ball[r,c].transform.GetComponent<Renderer>().material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, 1f));
-
-			obj_link[r,c] = (GameObject)Instantiate(Resources.Load("Prefabs/Ui_Basp"));
-			obj_link[r,c].name = "Ui_FieldBasp_" + r + "_" + c;
-			obj_link[r,c].transform.parent = uiCamera.transform;
-			obj_link[r,c].transform.localPosition = pos;
-			obj_link[r,c].transform.GetComponent<Renderer>().material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, 1f));
+			obj_ball[r,c] = UiObjMake("Ui_Ball", "Ui_FieldBall_" + r + "_" + c, pos, 1f);
+			obj_link[r,c] = UiObjMake("Ui_Basp", "Ui_FieldBasp_" + r + "_" + c, pos, 1f);
 		}
 	}
 
@@ -169,18 +174,10 @@ public void	awake()
     // タイトルに戻るボタンと次へボタン (右下)
     //=========================================
 
-	objTitleReturn = (GameObject)Instantiate(Resources.Load("Prefabs/Ui_TitleReturn"));
-	objTitleReturn.name = "Ui_TitleReturn";
-	objTitleReturn.transform.parent = uiCamera.transform;
-	objTitleReturn.transform.localPosition = new Vector3(0.011f, -0.0265f, 0.011f);
-	objTitleReturn.transform.GetComponent<Renderer>().material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, 0.5f));
+	objTitleReturn = UiObjMake("Ui_TitleReturn", "Ui_TitleReturn", new Vector3(0.011f, -0.0265f, 0.011f), 0.5f);
 	TitleReturnShow(false);
 
-	objNext = (GameObject)Instantiate(Resources.Load("Prefabs/Ui_Next"));
-	objNext.name = "Ui_Next";
-	objNext.transform.parent = uiCamera.transform;
-	objNext.transform.localPosition = new Vector3(0.011f, -0.0265f, 0.011f);
-	objNext.transform.GetComponent<Renderer>().material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, 0.5f));
+	objNext = UiObjMake("Ui_Next", "Ui_Next", new Vector3(0.011f, -0.0265f, 0.011f), 0.5f);
 	NextShow(false);
 
 	FieldClear();
