@@ -371,6 +371,7 @@ public void shotBall(int line, int color)
 		game.mistery_bonus_count = n;
 		game.MisteryBigSujiNumberSet(n);
 		game.MisteryBigSujiDispFlgOn();
+		game.MisteryBigSujiDispFlameCountSet(0);
 	}else
 	{
 		n = BallChain(LineBallCount(line), line, color);
