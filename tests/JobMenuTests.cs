@@ -22,6 +22,10 @@ public class JobMenuTests : Play
 		int show = AndroidJavaObject.calls.FindIndex(c => c.EndsWith("CallStatic show(com.unity3d.player.UnityPlayer.currentActivity, YOUR_RANKING_ID)"));
 		int send = AndroidJavaObject.calls.FindIndex(c => c.EndsWith("Call sendScore([YOUR_RANKING_ID], [" + score + "])"));
 		Assert.True(show >= 0 && send > show, string.Join("\n", AndroidJavaObject.calls));
+		Wait(100);
+		Tap("Ui_ScoreNext");
+		Wait(70);
+		Assert.True(Script<SYSNameEntry>().EndFlgGet());
 	}
 
 	[Fact]
@@ -37,6 +41,12 @@ public class JobMenuTests : Play
 		Assert.Equal("Android OS 2.3.4 / A", Text("PRINT05"));
 		Assert.Null(GameObject.Find("Ui_NetButtonYes"));
 		Assert.Empty(AndroidJavaObject.calls);
+		Tap("Ui_ScoreNext");
+		Wait(70);
+		Assert.True(Script<SYSNameEntry>().EndFlgGet());
+		// Android 10 and later is new enough
+		SystemInfo.operatingSystem = "Android OS 11.0 (REL)";
+		Assert.True(Script<Common>().AndroidScoreCheckFlg());
 	}
 
 	[Fact]
@@ -124,6 +134,15 @@ public class JobMenuTests : Play
 		Wait(40);
 		Assert.Equal(7, PlayerPrefs.GetInt("DelboSaveData_VolumeBgm"));
 		Assert.Null(GameObject.Find("Ui_OptionBallBgm0"));
+		// the flick alone changed: saved too
+		Wait(120);
+		Tap("Ui_Option");
+		Wait(100);
+		Tap("Ui_DummyHitFlick");
+		Flick("left");
+		Tap("Ui_TitleReturn");
+		Wait(40);
+		Assert.Equal(Script<GameInfo>().FlickGet(), PlayerPrefs.GetInt("DelboSaveData_Flick"));
 	}
 
 	[Fact]

@@ -46,6 +46,7 @@ public class SYSoptonDisp : MonoBehaviour
 		public int select_id;
 		public int volume_bgm_backup;
 		public int volume_se_backup;
+		public int flick_backup;
 	}
 
 	SYS_OPTON_DISP sys_option_disp;
@@ -197,6 +198,7 @@ public class SYSoptonDisp : MonoBehaviour
 
 		sys_option_disp.volume_bgm_backup = game.VolumeBgmGet();
 		sys_option_disp.volume_se_backup = game.VolumeSeGet();
+		sys_option_disp.flick_backup = game.FlickGet();
 	}
 
 	/// <summary>
@@ -596,7 +598,7 @@ public class SYSoptonDisp : MonoBehaviour
 				}
 
 				{
-					if (sys_option_disp.volume_bgm_backup != game.VolumeBgmGet() || sys_option_disp.volume_se_backup != game.VolumeSeGet())
+					if (sys_option_disp.volume_bgm_backup != game.VolumeBgmGet() || sys_option_disp.volume_se_backup != game.VolumeSeGet() || sys_option_disp.flick_backup != game.FlickGet())
 					{
 						sys_save_info.NandSave();
 					}

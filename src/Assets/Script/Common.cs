@@ -158,11 +158,11 @@ public class Common : MonoBehaviour {
 		
 		
 		//--- android
-		index = work.IndexOf( "Android OS 1" );
+		index = work.IndexOf( "Android OS 1." );
 		if( index != -1 ){	android_flg = true;	}
 
 		//---- android over 2
-		index = work.IndexOf( "Android OS 2" );
+		index = work.IndexOf( "Android OS 2." );
 		if( index != -1 ){	android_1_flg = true;	}
 
 		//---- edittor check

@@ -278,6 +278,7 @@ public class SYSNameEntry : MonoBehaviour
 			if(this.wait_time > 1.0f)
 			{
 				this.progress++;
+				this.end_flg = true;
 
 				GameObject obj1 = GameObject.Find("Ui_DummyHit");	//仮オブジェクト
 				if(obj1 != null)
@@ -436,6 +437,7 @@ public class SYSNameEntry : MonoBehaviour
 			if(this.wait_time > 1.0f)
 			{
 				this.progress++;
+				this.end_flg = true;
 
 				GameObject obj1 = GameObject.Find("Ui_DummyHit");	//仮オブジェクト
 				if(obj1 != null)
@@ -499,6 +501,7 @@ public class SYSNameEntry : MonoBehaviour
 			if(this.wait_time > 1.0f)
 			{
 				this.progress++;
+				this.end_flg = true;
 
 				GameObject obj1 = GameObject.Find("Ui_DummyHit");	//仮オブジェクト
 				if(obj1 != null)
