@@ -142,7 +142,7 @@ public class JobMenuTests : Play
 		Flick("left");
 		Tap("Ui_TitleReturn");
 		Wait(40);
-		Assert.Equal(Script<GameInfo>().FlickGet(), PlayerPrefs.GetInt("DelboSaveData_Flick"));
+		Assert.Equal(6, PlayerPrefs.GetInt("DelboSaveData_Flick"));
 	}
 
 	[Fact]
