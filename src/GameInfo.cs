@@ -215,7 +215,7 @@ public class GameInfo : MonoBehaviour {
 		game_info.killer_shot_request_flg = false;
 		game_info.bgm_count = 0;
 		game_info.bgm_id = 0;
-		hk_field_Man.mmmmm_flg = false;
+		hk_field_Man.mistery_shot_flg = false;
 		game_info.field_down_count = FieldSpeedGet(0);
 		game_info.mistery_big_suji_disp_flg = false;
 		game_info.mistery_big_suji_number = 0;
@@ -403,8 +403,8 @@ public class GameInfo : MonoBehaviour {
 	}
 
 	//フリック感度
-	public void FlickSet(int vol) {
-		game_info.flick = vol;
+	public void FlickSet(int flick) {
+		game_info.flick = flick;
 	}
 	public int FlickGet() {
 		return game_info.flick;

@@ -28,7 +28,7 @@ public class SYSNameEntry : MonoBehaviour
 
 	TouchScreenKeyboard keyboard;
 
-	float aaa;
+	float wait_meter_count;
 
 	public void Awake()
 	{
@@ -550,24 +550,24 @@ public class SYSNameEntry : MonoBehaviour
 			this.obj_wait_meter_line.transform.parent = this.uiCamera.transform;
 			this.obj_wait_meter_line.transform.localPosition = new Vector3(0.0f, -0.0093f, 0.012f);
 
-			aaa = 0.0f;
+			wait_meter_count = 0.0f;
 		}
 		else if(this.progress == 202)
 		{
 			float start_scale_x = 0.0002f;
 
-			float scale_x = start_scale_x * this.aaa;
+			float scale_x = start_scale_x * this.wait_meter_count;
 
 
 			this.obj_wait_meter_line.transform.localScale = new Vector3(scale_x,0.0010f,1.0f);
 			this.obj_wait_meter_line.transform.localPosition = new Vector3(-0.0096f + scale_x * 0.5f, -0.0093f, 0.0118f);
 
-			this.aaa += Time.deltaTime * 8.0f;
-			if(aaa > 96.0f)
+			this.wait_meter_count += Time.deltaTime * 8.0f;
+			if(wait_meter_count > 96.0f)
 			{
 				this.progress ++;
 
-				this.aaa = 96.0f;
+				this.wait_meter_count = 96.0f;
 
 				this.wait_time = 0.0f;
 			}

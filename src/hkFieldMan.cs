@@ -32,7 +32,7 @@ public int fieldStatus;
 public int speedLevel;
 public int levelUpCounter;
 public int test_disp_flg;
-public bool mmmmm_flg;
+public bool mistery_shot_flg;
 
 // 盤面 (hkBall.BALLTYPE と色 0..3)
 public int[,] ball_type		= new int[(int)FIELD.ROW_MAX, (int)FIELD.LINE_MAX];
@@ -367,7 +367,7 @@ public void shotBall(int line, int color)
 		}
 		game.MisteryCountFullFlgOff();
 		game.MisteryCountSet(0);
-		mmmmm_flg = true;
+		mistery_shot_flg = true;
 		game.mistery_bonus_count = n;
 		game.MisteryBigSujiNumberSet(n);
 		game.MisteryBigSujiDispFlgOn();

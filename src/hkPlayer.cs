@@ -399,7 +399,7 @@ public void 	Init()
 			break;
 			
 		case (int)PLAYERSTATUS.SHOT:
-			if(this.pos_y>targetPos_x)
+			if(this.pos_y>targetPos_y)
 			{
 				this.pos_y = this.pos_y - (Time.deltaTime*1.5f*60);
 				float xx,yy;
@@ -667,8 +667,8 @@ private void control()
 
 public void	setHitPos(int tpos_x,int tpos_y)
 {
-		targetPos_x = common.SCRX(tpos_y);
-		targetPos_y = common.SCRY(tpos_x);
+		targetPos_y = common.SCRY(tpos_y);
+		targetPos_x = common.SCRX(tpos_x);
 	
 	
 }

@@ -127,7 +127,7 @@ public class FieldRuleTests : Play
 		f.shotBall(5, 0);
 		Assert.Equal("WWWWWWWWWWWWW|1|2|b||", Cols(0, 5));
 		Assert.Equal("WWWWWWWWWWWWW", Col(11));
-		Assert.True(f.mmmmm_flg);
+		Assert.True(f.mistery_shot_flg);
 		Assert.Equal((4, 4), (game.mistery_bonus_count, game.MisteryBigSujiNumberGet()));
 		Assert.True(game.MisteryBigSujiDispFlgGet());
 		Assert.False(game.MisteryCountFullFlgGet());

@@ -45,10 +45,10 @@ public class SYSMysteryDisp : MonoBehaviour
     //-------------------------------------------------------------------------
     public void MysteryDispCalc()
     {
-        if (disp_flg && hk_field_Man.mmmmm_flg)
+        if (disp_flg && hk_field_Man.mistery_shot_flg)
         {
             audio_se_mystery_loop.PlaySe(false);
-            hk_field_Man.mmmmm_flg = false;
+            hk_field_Man.mistery_shot_flg = false;
             disp_flg = false;
         }
     }

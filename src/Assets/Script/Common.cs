@@ -42,12 +42,12 @@ public class Common : MonoBehaviour {
 		return b;
 	}
 	
-	public int  SCRX(int y){	
-			return y; 
+	public int  SCRX(int x){	
+			return x; 
 	}
 	
-	public int SCRY( int x ){	
-			return x; 
+	public int SCRY( int y ){	
+			return y; 
 	}
 
 	public float H_Calc_Length_1d(float v0 ,float v1 ){	
@@ -133,8 +133,8 @@ public class Common : MonoBehaviour {
 	{
 		string work = string.Empty;
 		bool android_flg = false;
-		bool android_1_flg = false;
 		bool android_2_flg = false;
+		bool windows_flg = false;
 		int index = (-1);
 		bool out_flg = false;
 
@@ -163,13 +163,13 @@ public class Common : MonoBehaviour {
 
 		//---- android over 2
 		index = work.IndexOf( "Android OS 2." );
-		if( index != -1 ){	android_1_flg = true;	}
+		if( index != -1 ){	android_2_flg = true;	}
 
 		//---- edittor check
 		index = work.IndexOf( "Windows" );
-		if( index != -1 ){	android_2_flg = true;	}
+		if( index != -1 ){	windows_flg = true;	}
 
-		if( android_flg == false && android_1_flg == false && android_2_flg == false ){
+		if( android_flg == false && android_2_flg == false && windows_flg == false ){
 			out_flg = true;
 		}
 
