@@ -154,7 +154,7 @@ public class GameInfo : MonoBehaviour {
 	private SYSRankingDisp sys_ranking_disp;	//ランキング表示
 	public int mistery_bonus_count;				//ミステリーボーナス回数
 	public GAME_INFO game_info;					//ゲーム情報
-	private int[] average_level_buf = new int[10];	//平均レベル算出用バッファ
+	private int[] average_level_buf = new int[(int)SYS_AVERAGE_LEVEL_BUF.MAX];	//平均レベル算出用バッファ
 
 	void Awake() {
 		hk_field_Man = Camera.main.GetComponent<hkFieldMan>();
@@ -183,7 +183,7 @@ public class GameInfo : MonoBehaviour {
 		game_info.pause_flg = false;
 		game_info.pause_in_side_flg = false;
 		game_info.ranking_call_type = 0;
-		for (int a = 0; a < 10; a++) {
+		for (int a = 0; a < (int)SYS_AVERAGE_LEVEL_BUF.MAX; a++) {
 			average_level_buf[a] = 1;
 		}
 		game_info.manual_flg = false;
@@ -202,7 +202,7 @@ public class GameInfo : MonoBehaviour {
 		game_info.score = 0;
 		game_info.hi_score_flg = false;
 		game_info.mistery_count = 0;
-		game_info.mistery_count_max = 10;
+		game_info.mistery_count_max = (int)PARAM_MISTERY_COUNT.MAX;
 		game_info.mistery_count_full_flg = false;
 		game_info.mistery_count_full_flg_one_flame = false;
 		game_info.mistery_count_full_count = 0;

@@ -21,12 +21,12 @@ public class SYSRankingDisp : MonoBehaviour {
 
 	private AudioSe			audio_se;
 
-	public RANKING_TBL[]	ranking_tbl = new RANKING_TBL[10];
-	public RANKING_TBL[]	ranking_tbl_org = new RANKING_TBL[10];
+	public RANKING_TBL[]	ranking_tbl = new RANKING_TBL[(int)GameInfo.RANKING_TBL.MAX];
+	public RANKING_TBL[]	ranking_tbl_org = new RANKING_TBL[(int)GameInfo.RANKING_TBL.MAX];
 
 	private int	ranking_in_rank = -1;
 
-	private int[]	tmp_local_move_pos_y = new int[10];
+	private int[]	tmp_local_move_pos_y = new int[(int)GameInfo.RANKING_TBL.MAX];
 
 	private struct SYS_RANKING_DISP {
 		public	int		progress;
@@ -35,8 +35,8 @@ public class SYSRankingDisp : MonoBehaviour {
 	};
 	private SYS_RANKING_DISP sys_ranking_disp;
 
-	private int[]	tmp_local_sort_id_tbl = new int[10 + 1];
-	private int[]	tmp_local_sort_score = new int[10 + 1];
+	private int[]	tmp_local_sort_id_tbl = new int[(int)GameInfo.RANKING_TBL.MAX + 1];
+	private int[]	tmp_local_sort_score = new int[(int)GameInfo.RANKING_TBL.MAX + 1];
 
 	private float	blink_scale_sin;// sin counter
 
@@ -126,7 +126,7 @@ public class SYSRankingDisp : MonoBehaviour {
 			sys_number.NumberDigitSet(9, 7);
 			sys_number.NumberDigitSet(10, 7);
 			
-			for(i = 0; i < 10 + 1; i++){
+			for(i = 0; i < (int)GameInfo.RANKING_TBL.MAX + 1; i++){
 				float x = i;
 
 				sys_number.NumberInit(i
@@ -164,7 +164,7 @@ public class SYSRankingDisp : MonoBehaviour {
 				}
 			}
 
-			for(i = 0; i < 10; i++){
+			for(i = 0; i < (int)GameInfo.RANKING_TBL.MAX; i++){
 				sys_number.NumberDisp(i, ranking_tbl[i].score);
 			}
 			sys_number.NumberDisp(10, game.LastScoreGet());
@@ -178,11 +178,11 @@ public class SYSRankingDisp : MonoBehaviour {
 			}
 
 			ofsx = common.CalcSinTblGet(0.0f, 0.0011f, blink_scale_sin);
-			for(i = 0; i < 10; i++){
+			for(i = 0; i < (int)GameInfo.RANKING_TBL.MAX; i++){
 				tmp_local_move_pos_y[i] = 0;
 			}
 
-			if(game.RankingCallTypeGet() == 1){
+			if(game.RankingCallTypeGet() == (int)GameInfo.SYS_RANKING_CALL_TYPE.TITLE){
 				//no update
 				RankingPointShow(false);
 			}else{
@@ -346,7 +346,7 @@ public class SYSRankingDisp : MonoBehaviour {
 		int i;
 		int score = game.ScoreGet();
 
-		for(i = 0; i < 10; i++){
+		for(i = 0; i < (int)GameInfo.RANKING_TBL.MAX; i++){
 			tmp_local_sort_score[i] = ranking_tbl[i].score;
 		}
 
@@ -355,15 +355,15 @@ public class SYSRankingDisp : MonoBehaviour {
 		}else{
 			ranking_in_rank = -1;
 
-			tmp_local_sort_score[10] = score;
+			tmp_local_sort_score[(int)GameInfo.RANKING_TBL.MAX] = score;
 
-			common.H_Calc_Max_Sort_Int(10 + 1, tmp_local_sort_score, tmp_local_sort_id_tbl);
+			common.H_Calc_Max_Sort_Int((int)GameInfo.RANKING_TBL.MAX + 1, tmp_local_sort_score, tmp_local_sort_id_tbl);
 
-			for(i = 0; i < 10; i++){
+			for(i = 0; i < (int)GameInfo.RANKING_TBL.MAX; i++){
 				ranking_tbl[i].score = tmp_local_sort_score[i];
 			}
 
-			for(i = 0; i < 10; i++){
+			for(i = 0; i < (int)GameInfo.RANKING_TBL.MAX; i++){
 				if(ranking_tbl[i].score <= score){
 					break;
 				}
@@ -374,7 +374,7 @@ public class SYSRankingDisp : MonoBehaviour {
 
 	// ランキングテーブルを初期値に戻す
 	public void RankingTableInit(){
-		for(int i = 0; i < 10; i++){
+		for(int i = 0; i < (int)GameInfo.RANKING_TBL.MAX; i++){
 			RankingTableSet(i, ranking_tbl_org[i].score);
 		}
 	}

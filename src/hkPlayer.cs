@@ -346,7 +346,7 @@ public void	awake()
 
 public void 	Init()
 {
-	player_status = 1;
+	player_status = (int)PLAYERSTATUS.NOBALL;
 	currentLine = 4;
 	pos_x = common.SCRX(currentLine*16);
 	pos_y = common.SCRY(248);
@@ -614,14 +614,14 @@ private void control()
 			
 			if(game.NextBallCountGet() == 0)
 			{
-				freezeCount = 50;
+				freezeCount = (int)GameInfo.PARAM_PLAYER_FREEZE.WEIT_COUNT_NO_STOK;
 			}else	
 			if(game.NextBallCountGet() == 1)
 			{
-				freezeCount = 50;
+				freezeCount = (int)GameInfo.PARAM_PLAYER_FREEZE.WEIT_COUNT_NO_STOK;
 			}else
 			{
-				freezeCount = 36;
+				freezeCount = (int)GameInfo.PARAM_PLAYER_FREEZE.WEIT_COUNT;
 			}
 
 		}

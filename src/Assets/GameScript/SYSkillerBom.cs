@@ -33,7 +33,7 @@ public class SYSkillerBom : MonoBehaviour
         public int weit_count;
     }
 
-    public SYS_KILLER_BOM[] sys_killer_bom = new SYS_KILLER_BOM[20];
+    public SYS_KILLER_BOM[] sys_killer_bom = new SYS_KILLER_BOM[(int)KILLER_BOM.MAX];
 
     private Vector2[] newUV = new Vector2[4];
 

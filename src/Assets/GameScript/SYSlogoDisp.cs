@@ -82,7 +82,7 @@ public class SYSlogoDisp : MonoBehaviour
             {
                 sys_logo_disp.flame++;
 
-                if (sys_logo_disp.flame > 140)
+                if (sys_logo_disp.flame > (int)GameInfo.SYS_LOGO_DISP.TIME)
                 {
                     sys_logo_disp.progress++;
        

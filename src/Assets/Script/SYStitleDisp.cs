@@ -307,7 +307,7 @@ public class SYStitleDisp : MonoBehaviour {
 	public void TitleDispCalc() {
 		int i;
 
-		sys_title_disp.blink_scale_sin += 2800;
+		sys_title_disp.blink_scale_sin += (int)GameInfo.SYS_BLINK.SPEED;
 		if(sys_title_disp.blink_scale_sin > 65535) {
 			sys_title_disp.blink_scale_sin -= 65535;
 		}
@@ -491,7 +491,7 @@ public class SYStitleDisp : MonoBehaviour {
 
 			//check所
 			if(sys_screen_fade.rareScreenFadeResultGet() == 1) { 
-				if(sys_title_disp.flame_count > 70) {			//フレーム三分までタッチを受け付けないひとまず暫定対処
+				if(sys_title_disp.flame_count > (int)TITLE_SELECT.FRAME) {			//フレーム三分までタッチを受け付けないひとまず暫定対処
 					if(!sys_title_disp.touch_pen_flg == true) {
 						if(ui_maker.down == "Ui_GameStart") {
 							audio_se.PlaySe((int)Common.SE.TOUCH_SYS_03);

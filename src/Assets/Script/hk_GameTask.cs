@@ -231,7 +231,7 @@ public class hkGameTask : MonoBehaviour {
         }
         
         //ロゴ表示
-        if (test_prog == 0)
+        if (test_prog == (int)GameInfo.MODE.LOGO)
         {
             if (!sys_logo_disp.LogoDispEndFlgGet())
             {
@@ -243,16 +243,16 @@ public class hkGameTask : MonoBehaviour {
                 //保存データの有無を確認する
                 sys_save_info.NandFirstCheck();
             }
-            test_prog = 3;
+            test_prog = (int)GameInfo.MODE.TITLE;
             return;
         }
-        else if (test_prog == 1)
+        else if (test_prog == (int)GameInfo.MODE.TITLE_INIT)
         {
             hk_field_Man.BallDispFlgOff();
             hk_next_ball.hkNextBallRelease();
-            test_prog = 4;
+            test_prog = (int)GameInfo.MODE.RANKING;
 
-            game.RankingCallTypeSet(0);
+            game.RankingCallTypeSet((int)GameInfo.SYS_RANKING_CALL_TYPE.GAME_OVER);
             sys_ranking_disp.RankingDispInit();
 
 		    hk_field_Man.BallBreakEventInit();
@@ -261,7 +261,7 @@ public class hkGameTask : MonoBehaviour {
 		    sys_number.NumberRelease();
 		    ScoreAndLevelShow(false);
         }
-        else if (test_prog == 2)
+        else if (test_prog == (int)GameInfo.MODE.RETRY_INIT)
         {
             game.GameInfoInit();
 
@@ -271,7 +271,7 @@ public class hkGameTask : MonoBehaviour {
 		    hk_player.Init();
 
             //ゲームの初期処理
-            test_prog = 3;
+            test_prog = (int)GameInfo.MODE.TITLE;
             game_prg = 1;
 
             game.GamePlayFlgOn();
@@ -282,7 +282,7 @@ public class hkGameTask : MonoBehaviour {
         
 
         //タイトルの表示
-        if (test_prog == 3)
+        if (test_prog == (int)GameInfo.MODE.TITLE)
         {
             if (!sys_title_disp.TitleDispEndFlgGet())
             {
@@ -294,56 +294,56 @@ public class hkGameTask : MonoBehaviour {
             if (sys_title_disp.TitleDispGameModeGet() == 4)
             {
                 sys_staff_credit.Init();
-                test_prog = 7;
+                test_prog = (int)GameInfo.MODE.STAFF_CREDIT;
             }
             //マニュアル表示の準備をする
             else if (sys_title_disp.TitleDispGameModeGet() == 3)
             {
                 sys_manual_disp.Init();
-                test_prog = 6;
+                test_prog = (int)GameInfo.MODE.MANUAL;
             }
             //オプション画面の準備をする
             else if (sys_title_disp.TitleDispGameModeGet() == 2)
             {
                 sys_opton_disp.OptionDispInit();
-                test_prog = 5;
+                test_prog = (int)GameInfo.MODE.OPTION;
             }
             //ランキング画面の準備をする
             else if (sys_title_disp.TitleDispGameModeGet() == 1)
             {
 
-                game.RankingCallTypeSet(1);
+                game.RankingCallTypeSet((int)GameInfo.SYS_RANKING_CALL_TYPE.TITLE);
                 sys_ranking_disp.RankingDispInit();
-                test_prog = 4;
+                test_prog = (int)GameInfo.MODE.RANKING;
             }
         }
 
         //クレジットタイトルの表示
-        if (test_prog == 7)
+        if (test_prog == (int)GameInfo.MODE.STAFF_CREDIT)
         {
             sys_staff_credit.Calc();
             if (sys_staff_credit.EndFlgGet() == true)
             {
                 sys_title_disp.TitleDispInit();
-                test_prog = 3;
+                test_prog = (int)GameInfo.MODE.TITLE;
             }
             return;
         }
 
         //マニュアル表示を行う
-        if (test_prog == 6)
+        if (test_prog == (int)GameInfo.MODE.MANUAL)
         {
             sys_manual_disp.Calc();
             if (sys_manual_disp.EndFlgGet() == true)
             {
                 sys_title_disp.TitleDispInit();
-                test_prog = 3;
+                test_prog = (int)GameInfo.MODE.TITLE;
             }
             return;
         }
 
         //ランキング表示
-        if (test_prog == 4)
+        if (test_prog == (int)GameInfo.MODE.RANKING)
         {
             sys_ranking_disp.RankingDispCalc();
             if (sys_ranking_disp.RankingDispEndFlgGet() == true)
@@ -353,18 +353,18 @@ public class hkGameTask : MonoBehaviour {
 
                 game.GameInfoInit();
 
-                test_prog = 3;
+                test_prog = (int)GameInfo.MODE.TITLE;
             }
             return;
         }
         //オプション画面
-        if (test_prog == 5)
+        if (test_prog == (int)GameInfo.MODE.OPTION)
         {
             sys_opton_disp.OptionDispCalc();
             if (sys_opton_disp.OptionDispEndFlgGet() == true)
             {
                 sys_title_disp.TitleDispInit();
-                test_prog = 3;
+                test_prog = (int)GameInfo.MODE.TITLE;
             }
             return;
         }
@@ -434,7 +434,7 @@ public class hkGameTask : MonoBehaviour {
             }
 
 		    //ゲームオーバー
-            if (hk_field_Man.fieldStatus == 8)
+            if (hk_field_Man.fieldStatus == (int)hkFieldMan.FIELDSTATUS.OVER)
             {
                 //BGMを止める
                 audio_bgm.StopBgm();
@@ -448,8 +448,8 @@ public class hkGameTask : MonoBehaviour {
 			    //ゲームオーバーになったら
 			    hk_score_board.updateScores();
 			    hk_over_menu.active();
-			    hk_player.player_status=8;
-			    hk_field_Man.fieldStatus=0;
+			    hk_player.player_status=(int)hkPlayer.PLAYERSTATUS.OVER;
+			    hk_field_Man.fieldStatus=(int)hkFieldMan.FIELDSTATUS.STOP;
 			    hk_field_Man.speedLevel=0;
             }
 
@@ -457,29 +457,29 @@ public class hkGameTask : MonoBehaviour {
 		    //ゲームオーバー演出後に
 		    if(sys_screen_fade.rareScreenFadeResultGet()==3){
 		    //リスタートか、
-		    if(hk_over_menu.mode==6 || hk_over_menu.mode==7)
+		    if(hk_over_menu.mode==(int)hkOverMenu.MENUMODE.END_GOTO_RETRY || hk_over_menu.mode==(int)hkOverMenu.MENUMODE.END_GOTO_TITLE)
 		    {
 			    //ゲームは継続する
-			    hk_field_Man.fieldStatus=1;
-			    hk_player.player_status=0;
+			    hk_field_Man.fieldStatus=(int)hkFieldMan.FIELDSTATUS.PLAY;
+			    hk_player.player_status=(int)hkPlayer.PLAYERSTATUS.WAIT;
 			    hk_player.PlayerBallShow(false);
 			    hk_ball.PlayBgDownShow(false);
 			    hk_score_board.restart();
 		    }}
 
-    		if (hk_player.player_status == 3)
+    		if (hk_player.player_status == (int)hkPlayer.PLAYERSTATUS.SHOTREQUEST)
             {
                 int hp, hs;
                 hk_field_Man.getHitPos(hk_player.currentLine + 1, game.PlayerColorGet(), out hp, out hs);
                 hk_player.setHitPos(hp, hs);
-                hk_player.player_status = 4;
+                hk_player.player_status = (int)hkPlayer.PLAYERSTATUS.SHOT;
             }
-            if (hk_player.player_status == 5)
+            if (hk_player.player_status == (int)hkPlayer.PLAYERSTATUS.SHOTHIT)
             {
-                hk_player.player_status = 1;
+                hk_player.player_status = (int)hkPlayer.PLAYERSTATUS.NOBALL;
                 hk_field_Man.shotBall(hk_player.currentLine + 1, game.PlayerColorGet());
             }
-            if (hk_player.player_status == 1)
+            if (hk_player.player_status == (int)hkPlayer.PLAYERSTATUS.NOBALL)
             {
                 int ph = hk_next_ball.pickupBall();
                 //球を取得できたら
@@ -488,14 +488,14 @@ public class hkGameTask : MonoBehaviour {
                     //球を持たせる
                     hk_player.setHoldBall(ph);
                     //状態を切り替える
-                    hk_player.player_status = 2;
+                    hk_player.player_status = (int)hkPlayer.PLAYERSTATUS.BALLHOLD;
                 }
             }
 
-            if (hk_player.player_status == 6)
+            if (hk_player.player_status == (int)hkPlayer.PLAYERSTATUS.PULLLINE)
             {
 			    hk_field_Man.linePull(hk_player.currentLine + 1);
-		        hk_player.player_status = 0;
+		        hk_player.player_status = (int)hkPlayer.PLAYERSTATUS.WAIT;
             }
 
             //１フレーム１０点で数が減っていくカウンター
@@ -581,7 +581,7 @@ public class hkGameTask : MonoBehaviour {
 
 
             //でるぼ集計処理
-            if (hk_field_Man.fieldStatus == 2)
+            if (hk_field_Man.fieldStatus == (int)hkFieldMan.FIELDSTATUS.DELBO)
             {
                 if (hk_field_Man.getPoolDelbo() > 0)
                 {
@@ -608,7 +608,7 @@ public class hkGameTask : MonoBehaviour {
         }
 
 
-        if (hk_player.player_status == 8)
+        if (hk_player.player_status == (int)hkPlayer.PLAYERSTATUS.OVER)
         {
             //プレイヤーがゲームオーバーに成った時
         }

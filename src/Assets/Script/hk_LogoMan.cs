@@ -126,7 +126,7 @@ public class hkLogoMan : MonoBehaviour {
                 LogoShow(false);
 
                 // 終了状態へ
-                 status=3;
+                 status=(int)LOGOSTATUS.END;
             }
         }
     }
