@@ -147,7 +147,7 @@ public class SYSscreenFade : MonoBehaviour
 			}
 			sys_rare_screen_fade.rate_div = 1.0f;	
 		}else{
-			sys_rare_screen_fade.rate_div = (float)sys_rare_screen_fade.rate / (float)flame;
+			sys_rare_screen_fade.rate_div = sys_rare_screen_fade.rate / (float)flame;
 		}
 		
 	}

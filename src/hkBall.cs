@@ -112,21 +112,5 @@ public class hkBall : MonoBehaviour
         objPlayBgDown.transform.localPosition = new Vector3(0f, -0.0227f, 0.19f);
         objPlayBgDown.transform.GetComponent<Renderer>().material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, 1f));
         PlayBgDownShow(false);
-
-        // フィールドブロック計算
-        var count = 0;
-        var py = 0.0f;
-        var pz = 0.0f;
-        float add = 0.0042f;
-        for (var i = 0; i < 13; i++)
-        {
-            py = 0f;
-            for (var j = 0; j < 10; j++)
-            {
-                count++;
-                py += add;
-            }
-            pz -= add;
-        }
     }
 }

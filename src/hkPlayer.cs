@@ -437,8 +437,8 @@ public void 	Init()
 			//画面真ん中の下だけど…… （画面の解像度変えると使えなくなるらしい）
 			float px2 = GUIDEOFFSET + PLAYER_OFFSET_X + pos_x;
 				float py2 = 128;
-			px2 = (float)px2*0.00022f;
-			py2 = (float)py2*common.scale_y;
+			px2 = px2*0.00022f;
+			py2 = py2*common.scale_y;
 				py2 = 3 * 0.001f;
 			
 			obj_GuideBar_base.transform.localPosition = new Vector3(px2+common.offset_x,py2,0.105f);

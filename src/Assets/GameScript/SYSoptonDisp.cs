@@ -363,8 +363,6 @@ public class SYSoptonDisp : MonoBehaviour
 					sys_option_disp.select_id = 2;
 				}
 
-				int WorkFlick = game.FlickGet() + 2;                            //フリック感度格納
-
 				//タッチしているときのみ
 				for (int i = 0; i < Input.touchCount; ++i)
 				{

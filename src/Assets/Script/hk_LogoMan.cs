@@ -369,14 +369,12 @@ public class hkLogoMan : MonoBehaviour {
     void SujiBigDisp(int y,int no2)
     {
 
-        int i,no3;
+        int i;
 
         int no2_nyu=100;
 
         int d;
         int tcou=3;
-
-        int uvseq=96;
 
         //数値イージング処理値の追加ずらし。
         float set_num_diff=(float)y;
@@ -388,16 +386,6 @@ public class hkLogoMan : MonoBehaviour {
 
             if(count==0){
                 animSetSeq(i,d);
-            }
-
-            if(no2>99){
-                uvseq=64+(i*32);
-            }else{
-                if(no2>9){
-                    uvseq=48+(i*32);
-                }else{
-                    uvseq=32+(i*32);
-                }
             }
 
         }

@@ -203,9 +203,6 @@ public class hkOverMenu : MonoBehaviour {
 			touchX	= 0;
 			touchY	= 0;
 			
-			int decide	= 0;
-			int cancel	= 0;
-			
 			work = common.H_Calc_Trace_Idast_1d_Calc( work, terget, 0.120f );
 			float tmp_ofs_x_retry = work;
 			float tmp_ofs_y_retry = -0.007f;
