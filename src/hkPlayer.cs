@@ -461,7 +461,7 @@ public void 	Init()
 			{
 				obj_currentBall.transform.localEulerAngles = new Vector3(0,0,player_ball_mystery_rot);
 				player_ball_mystery_rot-=Time.deltaTime*800.0f;
-				if(player_ball_mystery_rot > 180.0f)player_ball_mystery_rot -= 360.0f;
+				if(player_ball_mystery_rot < -180.0f)player_ball_mystery_rot += 360.0f;
 			}else
 			{
 				if(player_ball_mystery_rot != 0)

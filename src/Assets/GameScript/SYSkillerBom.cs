@@ -184,7 +184,7 @@ public class SYSkillerBom : MonoBehaviour
             sys_killer_bom[cur].obj_anime.transform.localPosition = new Vector3(uic_y, uic_x, 0.011002f);
 
             cur++;
-            if (cur >= ((int)KILLER_BOM.MAX) - 1)
+            if (cur >= (int)KILLER_BOM.MAX)
             {
                 cur = 0;
             }
